@@ -19,6 +19,7 @@ public class ColorMadness : MonoBehaviour
 
     public void ChangeColor()
     {
-
+        GetComponent<SpriteRenderer>().color = new Color(Random.Range(0f, 1f), Random.Range(0f, 1f), Random.Range(0f, 1f));
+        timeStart = Time.time;
     }
 }
