@@ -94,8 +94,8 @@ public static class Program
     static void TwoPlayerArena()
     {
         MainCamera();
-        var player1 = Player("Player1", -2, "Horizontal", "Vertical", "Joystick1Horizontal", "Joystick1Vertical");
-        var player2 = Player("Player2", 2, "Horizontal2", "Vertical2", "Joystick2Horizontal", "Joystick2Vertical");
+        var player1 = Player(1);
+        var player2 = Player(2);
         var gameManager = new GameObject("GameManager");
         var manager = gameManager.AddComponent<GameManagerScript>();
         manager.Player1 = player1;
@@ -118,10 +118,10 @@ public static class Program
         ui.winPanel.SetActive(false);
         Map(2);
 
-        var rock = Put("Rock", 0, 7, "Rock");
+        var crash = Trigger<CrashAndDestroy>("Rock", 0, 7);
+        var rock = crash.gameObject;
         rock.GetComponent<SpriteRenderer>().enabled = false;
-        rock.AddComponent<BoxCollider2D>().enabled = false;
-        var crash = rock.AddComponent<CrashAndDestroy>();
+        rock.GetComponent<BoxCollider2D>().enabled = false;
         crash.timeToStart = 5;
         crash.timeToDestroy = 10;
         rock.AddComponent<DamagePlayer>().gameManager = gameManager;
@@ -136,7 +136,7 @@ public static class Program
     static void OnePlayerArena()
     {
         MainCamera();
-        Player("Player1", -2, "Horizontal", "Vertical", "Joystick1Horizontal", "Joystick1Vertical");
+        Player(1);
         Map(1);
     }
 
@@ -161,16 +161,19 @@ public static class Program
         camera.AddComponent<CameraScript>();
     }
 
-    static GameObject Player(string name, float x, string horizontal, string vertical, string joystickHorizontal, string joystickVertical)
+    // Player1 starts at (-2, 0) on the axes Horizontal and Vertical; Player2 at (2, 0) on Horizontal2 and Vertical2.
+    static GameObject Player(int number)
     {
-        var player = Put(name, x, 0, name);
+        var name = "Player" + number;
+        var keyboard = number == 1 ? "" : "2";
+        float x = number == 1 ? -2 : 2;
+        var behaviour = Trigger<PlayerBehaviour>(name, x, 0);
+        var player = behaviour.gameObject;
         player.tag = "Player";
-        player.AddComponent<BoxCollider2D>();
-        var behaviour = player.AddComponent<PlayerBehaviour>();
-        behaviour.pcHorizontalAxis = horizontal;
-        behaviour.pcVerticalAxis = vertical;
-        behaviour.horizontalAxis = joystickHorizontal;
-        behaviour.verticalAxis = joystickVertical;
+        behaviour.pcHorizontalAxis = "Horizontal" + keyboard;
+        behaviour.pcVerticalAxis = "Vertical" + keyboard;
+        behaviour.horizontalAxis = $"Joystick{number}Horizontal";
+        behaviour.verticalAxis = $"Joystick{number}Vertical";
         player.AddComponent<Inventory>();
         var status = player.AddComponent<StatusBar>();
         status.stunDuration = 2;
