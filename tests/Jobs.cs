@@ -76,6 +76,9 @@ public class Jobs
         TwoPlayers();
         Use("Player1", Power.Inmunity, "LeftShift");
         Assert.True(Info("Player1").GetIsInmune());
+        MoveTo("Player1", 1, 0);
+        Use("Player2", Power.Stun, "RightShift");
+        Assert.True(Info("Player1").GetCanMove());
         Use("Player2", Power.SpeedBoost, "Joystick2Button0");
         Assert.Equal(10, Info("Player2").GetSpeed());
         Use("Player2", Power.Throw, "RightShift");

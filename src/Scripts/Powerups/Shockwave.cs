@@ -25,7 +25,7 @@ public class Shockwave : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D col)
     {
-        if(col.CompareTag("Player") == true && col.name != originPlayer.name)
+        if(col.CompareTag("Player") == true && col.name != originPlayer.name && col.GetComponent<PlayerBehaviour>().info.GetIsInmune() == false)
         {
             col.GetComponent<StatusBar>().StunActor();
         }
