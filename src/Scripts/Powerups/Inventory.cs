@@ -34,14 +34,14 @@ public class Inventory : MonoBehaviour
             case PowerUpPickUp.PowerUp.Stun:
                 Debug.Log("PowerUp: " + currentPower + " used");
                 stunObject = Resources.Load<GameObject>("Prefabs/StunObject");
-                GameObject stun = Instantiate(stunObject, transform.position, Quaternion.identity) as GameObject;
+                GameObject stun = Instantiate(stunObject, transform.position, Quaternion.identity);
                 stun.GetComponent<Shockwave>().originPlayer = this.gameObject;
                 currentPower = PowerUpPickUp.PowerUp.None;
                 break;
             case PowerUpPickUp.PowerUp.Throw:
                 Debug.Log("PowerUp: " + currentPower + " used");
                 huascaBottle = Resources.Load<GameObject>("Prefabs/HuascaBottle");
-                GameObject huaBottle = Instantiate(huascaBottle, transform.position, Quaternion.identity) as GameObject;
+                GameObject huaBottle = Instantiate(huascaBottle, transform.position, Quaternion.identity);
                 huaBottle.GetComponent<Throwable>().originPlayer = this.gameObject;
                 currentPower = PowerUpPickUp.PowerUp.None;
                 break;
